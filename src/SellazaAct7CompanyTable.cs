@@ -40,12 +40,33 @@ internal partial class SellazaAct7CompanyTable : SellazaAct7Table
         return Sort(sField, bAscending);
     }
 
+    public bool Sort(string sField, bool bAscending)
+    {
+        return m_pCompanies.Sort(sField, bAscending);
+    }
+
     /// <summary>
     /// Position in the company list; company tables have no sub-record position.
     /// </summary>
     public override int GetPos()
     {
         return m_iDBPos;
+    }
+
+    /// <summary>
+    /// Makes the company at iPos current; false outside the list.
+    /// </summary>
+    public override bool SetPos(int iPos)
+    {
+        if (iPos < 0 || iPos >= m_pCompanies.GetCount())
+        {
+            return false;
+        }
+
+        m_pCompany = (Company)m_pCompanies.GetItem(iPos);
+        m_iDBPos = iPos;
+
+        return true;
     }
 
     public override DateTime GetFieldAsDate(string sFieldName)
@@ -98,5 +119,10 @@ internal partial class SellazaAct7CompanyTable : SellazaAct7Table
     public override bool SetFlag(string sFlag, bool bValue)
     {
         return base.SetFlag(sFlag, bValue);
+    }
+
+    protected DBFieldDescriptor GetFieldDescriptor(string sFieldName)
+    {
+        return m_pActFW.Companies.GetFieldDescriptor(sFieldName);
     }
 }

@@ -74,6 +74,11 @@ internal partial class SellazaAct7OpportunityTable : SellazaAct7Table
         return Sort(sField, bAscending);
     }
 
+    public bool Sort(string sField, bool bAscending)
+    {
+        return m_pOpportunities.Sort(sField, bAscending);
+    }
+
     /// <summary>
     /// While on a product sub-record, the position is the sub-record index, not the opportunity's
     /// list position.
@@ -88,6 +93,56 @@ internal partial class SellazaAct7OpportunityTable : SellazaAct7Table
         {
             return m_iDBPos;
         }
+    }
+
+    /// <summary>
+    /// Makes the opportunity at iPos current or, while on a sub-record, the current opportunity's
+    /// product at iPos; false outside the list.
+    /// </summary>
+    public override bool SetPos(int iPos)
+    {
+        if (m_bSubRecord)
+        {
+            if (iPos < 0 || iPos >= m_pOpportunity.Products.Count)
+            {
+                return false;
+            }
+
+            m_pOpportunityProduct = m_pOpportunity.Products[iPos];
+            m_iOnSubRecord = iPos;
+
+            return true;
+        }
+
+        if (iPos < 0 || iPos >= m_pOpportunities.GetCount())
+        {
+            return false;
+        }
+
+        m_pOpportunity = (Opportunity)m_pOpportunities.GetItem(iPos);
+        m_iDBPos = iPos;
+
+        return true;
+    }
+
+    /// <summary>
+    /// "SubRecord" set true moves onto the current opportunity's first product (false, and it stays
+    /// off, when there is none); set false it moves back to the opportunity.
+    /// </summary>
+    public override bool SetFlag(string sFlag, bool bValue)
+    {
+        if (sFlag != "SubRecord")
+        {
+            return base.SetFlag(sFlag, bValue);
+        }
+
+        m_bSubRecord = bValue;
+        if (bValue)
+        {
+            m_bSubRecord = SetPos(0);
+        }
+
+        return m_bSubRecord == bValue;
     }
 
     public override bool GetFieldAsBool(string sFieldName)
@@ -185,5 +240,15 @@ internal partial class SellazaAct7OpportunityTable : SellazaAct7Table
     protected DBFieldDescriptor GetFieldDescriptor(string sFieldName)
     {
         return m_pActFW.Opportunities.GetFieldDescriptor(sFieldName);
+    }
+
+    protected bool GetProductFieldAsBool(string sFieldName)
+    {
+        return InternalGetFieldAsBool(m_pActFW.Products.GetFieldDescriptor(sFieldName), m_pOpportunityProduct);
+    }
+
+    protected bool SetProductField<T>(string sFieldName, ref T pValue)
+    {
+        return InternalSetField(m_pActFW.Products.GetFieldDescriptor(sFieldName), m_pOpportunityProduct, ref pValue);
     }
 }

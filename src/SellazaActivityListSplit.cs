@@ -38,6 +38,18 @@ internal partial class SellazaActivityListSplit
     }
 
     /// <summary>
+    /// Adds one list item over the whole date range for each comma-separated activity type ID in
+    /// m_sTypes; an empty string adds none.
+    /// </summary>
+    protected void CreateBaseListItems()
+    {
+        foreach (string sType in m_sTypes.Split(',', StringSplitOptions.RemoveEmptyEntries))
+        {
+            AddListItem(int.Parse(sType), m_dtStart, m_dtEnd);
+        }
+    }
+
+    /// <summary>
     /// Each call logs the type ID and range, then appends; duplicates are not checked.
     /// </summary>
     protected void AddListItem(int iActivityTypeId, DateTime dtStart, DateTime dtEnd)

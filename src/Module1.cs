@@ -1,0 +1,20 @@
+using System;
+using System.IO;
+
+// Module1 implementation...
+
+internal static class Module1
+{
+    /// <summary>
+    /// The log file in the temp folder.
+    /// </summary>
+    public static readonly string m_sLogFile = Path.Combine(Path.GetTempPath(), "tables.log");
+
+    /// <summary>
+    /// Appends the line, time-stamped, to the log file.
+    /// </summary>
+    public static void SellazaLogWrite(string sText)
+    {
+        File.AppendAllText(m_sLogFile, DateTime.Now.ToString("s") + " " + sText + Environment.NewLine);
+    }
+}
