@@ -35,7 +35,7 @@ internal partial class SellazaAct7CompanyTable : SellazaAct7Table
     /// <summary>
     /// The sTypes argument is ignored; sorting goes by field and direction only.
     /// </summary>
-    public override bool Sort(string sTypes, string sField, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool bAscending)
+    public override bool Sort(string sTypes, string sField, bool bAscending)
     {
         return Sort(sField, bAscending);
     }

@@ -69,7 +69,7 @@ internal partial class SellazaAct7OpportunityTable : SellazaAct7Table
         m_pProducts = null;
     }
 
-    public override bool Sort(string sTypes, string sField, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool bAscending)
+    public override bool Sort(string sTypes, string sField, bool bAscending)
     {
         return Sort(sField, bAscending);
     }

@@ -23,7 +23,7 @@ internal abstract class SellazaAct7Table
         m_iDBPos = 0;
     }
 
-    public abstract bool Sort(string sTypes, string sField, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool bAscending);
+    public abstract bool Sort(string sTypes, string sField, bool bAscending);
     public abstract int GetPos();
     public abstract bool SetPos(int iPos);
     public abstract bool GetFieldAsBool(string sFieldName);
