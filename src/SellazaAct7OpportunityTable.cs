@@ -154,9 +154,7 @@ internal partial class SellazaAct7OpportunityTable : SellazaAct7Table
 
         // Descriptors come from the opportunity field set, so only opportunity field names resolve
         // here.
-        DBFieldDescriptor i = m_pActFW.Opportunities.GetFieldDescriptor(sFieldName);
-
-        return InternalGetFieldAsBool(i, m_pOpportunity);
+        return InternalGetFieldAsBool(GetFieldDescriptor(sFieldName), m_pOpportunity);
     }
 
     /// <summary>
@@ -170,9 +168,7 @@ internal partial class SellazaAct7OpportunityTable : SellazaAct7Table
             return SetProductField(sFieldName, ref bValue);
         }
 
-        DBFieldDescriptor i = m_pActFW.Opportunities.GetFieldDescriptor(sFieldName);
-
-        return InternalSetField(i, m_pOpportunity, ref bValue);
+        return InternalSetField(GetFieldDescriptor(sFieldName), m_pOpportunity, ref bValue);
     }
 
     public override bool SetField(string sFieldName, ref bool bValue)
@@ -182,9 +178,7 @@ internal partial class SellazaAct7OpportunityTable : SellazaAct7Table
             return SetProductField(sFieldName, ref bValue);
         }
 
-        DBFieldDescriptor i = m_pActFW.Opportunities.GetFieldDescriptor(sFieldName);
-
-        return InternalSetField(i, m_pOpportunity, ref bValue);
+        return InternalSetField(GetFieldDescriptor(sFieldName), m_pOpportunity, ref bValue);
     }
 
     public override bool SetField(string sFieldName, ref int iValue)
@@ -194,9 +188,7 @@ internal partial class SellazaAct7OpportunityTable : SellazaAct7Table
             return SetProductField(sFieldName, ref iValue);
         }
 
-        DBFieldDescriptor i = m_pActFW.Opportunities.GetFieldDescriptor(sFieldName);
-
-        return InternalSetField(i, m_pOpportunity, ref iValue);
+        return InternalSetField(GetFieldDescriptor(sFieldName), m_pOpportunity, ref iValue);
     }
 
     /// <summary>
