@@ -158,17 +158,16 @@ internal partial class SellazaAct7OpportunityTable : SellazaAct7Table
     }
 
     /// <summary>
-    /// The parameter is a double despite its name; it goes to the product setter while on a
-    /// sub-record.
+    /// Goes to the product setter while on a sub-record.
     /// </summary>
-    public override bool SetField(string sFieldName, ref double bValue)
+    public override bool SetField(string sFieldName, ref double dValue)
     {
         if (m_bSubRecord)
         {
-            return SetProductField(sFieldName, ref bValue);
+            return SetProductField(sFieldName, ref dValue);
         }
 
-        return InternalSetField(GetFieldDescriptor(sFieldName), m_pOpportunity, ref bValue);
+        return InternalSetField(GetFieldDescriptor(sFieldName), m_pOpportunity, ref dValue);
     }
 
     public override bool SetField(string sFieldName, ref bool bValue)
