@@ -21,9 +21,8 @@ internal partial class SellazaAct7CompanyTable : SellazaAct7Table
 
     public SellazaAct7CompanyTable(ActFramework pActFW) : base(pActFW)
     {
-        m_pCompanies = null;
         m_pCompany = null;
-        m_pCompanies = new SellazaAct7Lists.ListManager(pActFW, 'Y');
+        m_pCompanies = new ListManager(pActFW, 'Y');
     }
 
     public SellazaAct7CompanyTable()

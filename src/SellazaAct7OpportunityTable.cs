@@ -40,10 +40,9 @@ internal partial class SellazaAct7OpportunityTable : SellazaAct7Table
     public SellazaAct7OpportunityTable(ActFramework pActFW)
         : base(pActFW)
     {
-        m_pOpportunities = null;
         m_pOpportunity = null;
         m_pOpportunityProduct = null;
-        m_pOpportunities = new SellazaAct7Lists.ListManager(pActFW, 'O');
+        m_pOpportunities = new ListManager(pActFW, 'O');
         m_bSubRecord = false;
         m_iOnSubRecord = 0;
         m_pContact = null;
