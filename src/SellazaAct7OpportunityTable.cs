@@ -212,13 +212,11 @@ internal partial class SellazaAct7OpportunityTable : SellazaAct7Table
 
         string sManager = "";
 
-        bool bTrue = true;
-
         iCnt = m_pActFW.Users.Users.Length;
         for (iLoop = 0; iLoop < iCnt; iLoop++)
         {
             // No break, so a later manager replaces an earlier one.
-            if (m_pOpportunity.IsManager(m_pActFW.Users.Users[iLoop]) == bTrue)
+            if (m_pOpportunity.IsManager(m_pActFW.Users.Users[iLoop]))
             {
                 sManager = m_pActFW.Users.Users[iLoop].ID.ToString();
             }

@@ -54,14 +54,9 @@ internal partial class SellazaActivityListSplit
     /// </summary>
     protected void AddListItem(int iActivityTypeId, DateTime dtStart, DateTime dtEnd)
     {
-        SellazaListItem pItem;
-        int iId;
+        Module1.SellazaLogWrite("Adding list item: " + iActivityTypeId.ToString() + ", Min = " + dtStart.ToString() + ", Max = " + dtEnd.ToString());
 
-        iId = iActivityTypeId;
-        Module1.SellazaLogWrite("Adding list item: " + iId.ToString() + ", Min = " + dtStart.ToString() + ", Max = " + dtEnd.ToString());
-
-        pItem = new SellazaListItem(iActivityTypeId, dtStart, dtEnd);
-        m_aList.Add(pItem);
+        m_aList.Add(new SellazaListItem(iActivityTypeId, dtStart, dtEnd));
     }
 
     /// <summary>
