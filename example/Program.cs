@@ -42,6 +42,6 @@ internal static class Program
         Console.WriteLine("Manager: " + pOpportunities.GetManager());
 
         new SellazaActivityListSplit(null, null, "1,2", null, pActFW, DateTime.Today, DateTime.Today.AddDays(7));
-        Console.WriteLine("Activity split over types 1,2 logged to " + Module1.m_sLogFile);
+        Console.WriteLine("Activity split over types 1,2 logged to " + SellazaLog.m_sLogFile);
     }
 }

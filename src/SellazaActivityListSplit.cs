@@ -54,7 +54,7 @@ internal partial class SellazaActivityListSplit
     /// </summary>
     protected void AddListItem(int iActivityTypeId, DateTime dtStart, DateTime dtEnd)
     {
-        Module1.SellazaLogWrite("Adding list item: " + iActivityTypeId.ToString() + ", Min = " + dtStart.ToString() + ", Max = " + dtEnd.ToString());
+        SellazaLog.SellazaLogWrite("Adding list item: " + iActivityTypeId.ToString() + ", Min = " + dtStart.ToString() + ", Max = " + dtEnd.ToString());
 
         m_aList.Add(new SellazaListItem(iActivityTypeId, dtStart, dtEnd));
     }

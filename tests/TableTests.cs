@@ -147,12 +147,12 @@ public class TableTests
     {
         DateTime dtStart = new DateTime(2026, 1, 1);
         DateTime dtEnd = new DateTime(2026, 3, 31);
-        File.Delete(Module1.m_sLogFile);
+        File.Delete(SellazaLog.m_sLogFile);
 
         new SellazaActivityListSplit(null, null, "", null, m_pActFW, dtStart, dtEnd);
-        Assert.False(File.Exists(Module1.m_sLogFile));
+        Assert.False(File.Exists(SellazaLog.m_sLogFile));
         new SellazaActivityListSplit(null, null, "4,7", null, m_pActFW, dtStart, dtEnd);
-        string[] aLines = File.ReadAllLines(Module1.m_sLogFile);
+        string[] aLines = File.ReadAllLines(SellazaLog.m_sLogFile);
         Assert.Equal(2, aLines.Length);
         Assert.EndsWith("Adding list item: 4, Min = " + dtStart + ", Max = " + dtEnd, aLines[0]);
         Assert.Contains("item: 7,", aLines[1]);

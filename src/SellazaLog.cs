@@ -1,9 +1,9 @@
 using System;
 using System.IO;
 
-// Module1 implementation...
+// SellazaLog implementation...
 
-internal static class Module1
+internal static class SellazaLog
 {
     /// <summary>
     /// The log file in the temp folder.
